@@ -32,9 +32,8 @@ namespace SCS_Compactor_2
          {
             if (df.SecondIndex != null)
             {
-               // Only the second index is checked, so this assumes it lies after Index; a smaller
-               // second index can let fields[df.Index] throw.
-               if (fields.Length > df.SecondIndex)
+               // Both the value and the hemisphere must lie within the line.
+               if (fields.Length > df.SecondIndex && fields.Length > df.Index)
                {
                   // Value and hemisphere are joined with no separator, e.g. "4916.45" and "N" give
                   // "4916.45N". Unlike DerivedParser, nothing is trimmed.

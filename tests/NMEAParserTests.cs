@@ -44,6 +44,11 @@ namespace SCS_Compactor_2.Tests
             Field(Latitude, 1, "NAVSEC", 2)));
 
          Assert.Empty(parser.Parse("$GPGLL,4916.45"));
+
+         // A hemisphere placed before its value: both positions must lie within the line.
+         var hemisphereFirst = new NMEAParser(new XElement("Message", Field(Latitude, 3, "NAVSEC", 2)));
+         Assert.Equal("7.5N", hemisphereFirst.Parse("$GPXXX,a,N,7.5")[Latitude]);
+         Assert.Empty(hemisphereFirst.Parse("$GPXXX,a,N"));
       }
    }
 }
