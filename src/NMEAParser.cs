@@ -18,7 +18,7 @@ namespace SCS_Compactor_2
                ID = Guid.Parse(el.Attribute("DataFieldDefID").Value),
                Index = Int32.Parse(el.Element("DataFieldPosition").Value),
                Units = el.Element("Units").Value,
-               SecondIndex = el.Element("DecodeType").Value == "NAVSEC" ? Int32.Parse(el.Element("UnitsFieldPosition").Value) : (int?) null
+               SecondIndex = el.Element("DecodeType").Value == "NAVSEC" ? Int32.Parse(el.Element("UnitsFieldPosition").Value) : null
             });
          }
       }
