@@ -19,7 +19,7 @@ namespace SCS_Compactor_2
                el.Parent.Name == "CalculatedTWDirDerivedDataFieldDef" ||
                el.Parent.Name == "CalculatedTWSpeedDerivedDataFieldDef")
             {
-               _datafields.Add(new DerivedDataFields
+               _datafields.Add(new DerivedDataField
                {
                   ID = Guid.Parse(el.Attribute("DataFieldDefID").Value),
                   Index = Int32.Parse(el.Element("DataFieldPosition").Value),
@@ -36,7 +36,7 @@ namespace SCS_Compactor_2
          String[] fields = lod.Split(_splitter);
          var dict = new Dictionary<Guid, string>();
 
-         foreach (DerivedDataFields df in _datafields)
+         foreach (DerivedDataField df in _datafields)
          {
             // A line too short for a field leaves that field out of the result instead of
             // throwing. Two definitions with the same ID make Add throw.
@@ -48,9 +48,9 @@ namespace SCS_Compactor_2
          return dict;
       }
 
-      private List<DerivedDataFields> _datafields = new List<DerivedDataFields>();
+      private List<DerivedDataField> _datafields = new List<DerivedDataField>();
 
-      private class DerivedDataFields
+      private class DerivedDataField
       {
          public Guid ID { get; set; }
          public String Units { get; set; }
